@@ -107,9 +107,9 @@ public class GameManager : MonoBehaviour
 
         //Sound set according to the players condition.
         AudioListener.volume = 1.0f;
-        // A stored SoundStatus of 1 means muted. Any other value, including the default 0 when
+        // A stored MusicStatus of 1 means muted. Any other value, including the default 0 when
         // nothing has been saved, leaves full volume.
-        if (PlayerPrefs.GetInt("SoundStatus", 0) == 1)
+        if (PlayerPrefs.GetInt("MusicStatus", 0) == 1)
         {
             // Volume is set on the global AudioListener, so muting silences every sound in the
             // scene, not just this object.
