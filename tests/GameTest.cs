@@ -18,6 +18,7 @@ public abstract class GameTest
         Constants.starsPerLevel = new int[30];
         Constants.CurrentCar = 1;
         Constants.activePlayer = 0;
+        Constants.startingPlayerPerLevel = new int[20];
         Constants.CrossPromotionGameUrl = null;
         Constants.MenuAdsSprite = Constants.SubmenuSprite = Constants.QuitAdsSprite = null;
     }
@@ -31,11 +32,14 @@ public abstract class GameTest
 
     protected static void Errorless() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error"));
 
-    // The player's vehicle meets an object with that tag: a trigger, or a collision message.
-    protected static void Meet(GameObject vehicle, string tag, string message = "OnTriggerEnter")
+    // The vehicle meets a kinematic object with that tag: a trigger, or a collision message.
+    protected static GameObject Meet(GameObject vehicle, string tag, string message = "OnTriggerEnter", params Type[] components)
     {
-        GameObject other = Make(tag, null, tag, typeof(Collider), typeof(Rigidbody));
+        GameObject other = Make(tag, null, tag, components);
+        other.AddComponent<Collider>();
+        other.AddComponent<Rigidbody>().isKinematic = true;
         vehicle.SendMessage(message, message == "OnTriggerEnter" ? other.GetComponent<Collider>() : new Collision(other));
+        return other;
     }
 
     protected static readonly string[] LevelKeys = { "", "CurrentLevel", "CurrentLevelJungle", "CurrentLevelKnight", "CurrentLevelBoat" };
