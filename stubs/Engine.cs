@@ -16,7 +16,7 @@ namespace UnityEngine
 
     public enum KeyCode { Escape, F5 }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {
@@ -96,7 +96,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Host.Write("Log: " + message);
         public static void LogError(object message) => Host.Write("Error: " + message);
         public static void LogException(Exception exception) => Host.Write("Error: " + exception);
     }

@@ -25,8 +25,6 @@ namespace UnityEngine
             if (lengths < 1e-15f) return 0;
             return (float)(Math.Acos(Math.Clamp((from.x * to.x + from.y * to.y) / lengths, -1, 1)) * 180 / Math.PI);
         }
-
-        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
     }
 
     public struct Vector3

@@ -12,7 +12,6 @@ public abstract class GameTest
     protected GameTest()
     {
         Host.Reset();
-        Time.timeScale = 1;
         Constants.scenetoload = 0;
         Constants.isGameOver = Constants.isGamePause = Constants.isParkingComplete = false;
         Constants.starsPerLevel = new int[30];
