@@ -102,10 +102,6 @@ public class MyCarControl : MonoBehaviour
                 if (Constants.scenetoload == 1)
                 {
                     animator.SetBool("FinshLine", true);
-                    // With timeScale at 0, Invoke delays do not advance, because they run on
-                    // scaled time. The animator has to be playing in unscaled time for the
-                    // sequence to move on.
-                    Time.timeScale = 0;
                     animator.Play("FinishLineAnim02");
                     GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.Utility.FollowTarget>().enabled = false;
                     GameObject.FindGameObjectWithTag("GameManager").SendMessage("HideEveryThing");
@@ -138,7 +134,6 @@ public class MyCarControl : MonoBehaviour
                 if (Constants.scenetoload == 4) 
                 {
                     animator.SetBool("FinshLine", true);
-                    Time.timeScale = 0;
                     animator.Play("FinishLineAnim02");
                     GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.Utility.FollowTarget>().enabled = false;
                     GameObject.FindGameObjectWithTag("GameManager").SendMessage("HideEveryThing");

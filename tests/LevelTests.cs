@@ -308,7 +308,7 @@ public class LevelTests : GameTest
     [Theory]
     [InlineData(1)]
     [InlineData(4)]
-    public void WaterAndBoatFinishStopTimeAndClearOnceTimeRunsAgain(int scene)
+    public void WaterAndBoatFinishHideTheHudAnimateThenClearOnce(int scene)
     {
         World(scene, 1);
         Meet(Player(), "AnimTrigger");
@@ -317,12 +317,13 @@ public class LevelTests : GameTest
         Assert.Equal("FinishLineAnim02", animator.playing);
         Assert.Null(GameObject.FindGameObjectWithTag("HudMenu"));
         Assert.False(Find("Main Camera").GetComponent<FollowTarget>().enabled);
-        Seconds(10);
-        Assert.Equal(0, Count("LevelClearMenu(Clone)"));
-        Time.timeScale = 1;
-        Seconds(3.1f);
+        Seconds(2.9f);
+        Assert.Equal("FinishLineAnim02", animator.playing);
+        Seconds(0.2f);
         Assert.Equal("FinishLineAnim01", animator.playing);
-        Seconds(1.3f);
+        Seconds(1.1f);
+        Assert.Equal(0, Count("LevelClearMenu(Clone)"));
+        Seconds(0.2f);
         Assert.Equal(1, Count("LevelClearMenu(Clone)"));
     }
 
