@@ -1027,9 +1027,9 @@ public class GameManager : MonoBehaviour
         // Euler angles are copied rather than the quaternion held in EffectRotation, but both were
         // taken from the same transform.
         Players[playerToSwap].transform.eulerAngles = playerRotaton;
-        // The saved velocity is added to whatever velocity the incoming body already has. If that
-        // body is at rest, it simply continues the old vehicle's motion.
-        Players[playerToSwap].GetComponent<Rigidbody>().velocity += playerSpeed;
+        // The saved velocity replaces whatever velocity the incoming body still has, so it
+        // carries on the old vehicle's motion.
+        Players[playerToSwap].GetComponent<Rigidbody>().velocity = playerSpeed;
     }
 
     #endregion

@@ -367,9 +367,11 @@ public class LevelTests : GameTest
         Assert.False(Find("Main Camera").GetComponent<FollowTarget>().enabled);
         Assert.Equal(0.7f, Time.timeScale);
         Assert.False(pickup);
+        other.GetComponent<Rigidbody>().velocity = new Vector3(4, 0, 0);
         Meet(other, "Player1");
         Assert.True(boat.activeSelf);
         Assert.Equal(0, Constants.activePlayer);
+        Assert.Equal("(4.00, 0.00, 0.00)", boat.GetComponent<Rigidbody>().velocity.ToString());
     }
 
     [Fact]
