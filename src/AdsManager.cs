@@ -57,5 +57,11 @@ public class AdsManager : MonoBehaviour
         Constants.SubmenuSprite = submenuSprites[nextGame];
         Constants.QuitAdsSprite = quitAdsSprites[nextGame];
         nextGame = (nextGame + 1) % gameUrls.Length;
+        //Show the new game on the main menu's banner, if it is there.
+        GameObject menuAds = GameObject.Find("MenuAds");
+        if (menuAds != null)
+        {
+            menuAds.GetComponent<MyCrossPromotion>().SetMenuAdsImage();
+        }
     }
 }

@@ -122,6 +122,8 @@ namespace UnityEngine
             if (!answered) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
+        public static GameObject Find(string name) => Host.Find(name);
+
         public static GameObject FindGameObjectWithTag(string tag) =>
             Host.Scene().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
     }

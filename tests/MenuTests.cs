@@ -302,6 +302,7 @@ public class MenuTests : GameTest
         Host.Click("MenuAds");
         Assert.Equal(new[] { "OpenURL: market://details?id=com.example.promoted1", "Flurry: MenuIconClicked" }, Host.Log);
         Assert.Equal("market://details?id=com.example.promoted2", Constants.CrossPromotionGameUrl);
+        Assert.Equal("promoted2", banner.sprite.name);
         Key(KeyCode.Escape);
         Assert.Equal("promoted2", Find("QuitMenuAd").GetComponent<Image>().sprite.name);
     }
