@@ -71,8 +71,11 @@ namespace UnityEngine
         public static bool fullScreen { get; private set; }
         public static Resolution currentResolution => new Resolution { width = 1920, height = 1080 };
 
+        // Writes to the log only a change, as a player sees the window change.
         public static void SetResolution(int width, int height, bool fullscreen)
         {
+            if (width != Screen.width || height != Screen.height || fullscreen != fullScreen)
+                Host.Write("Resolution: " + width + "x" + height + (fullscreen ? " full screen" : " window"));
             Screen.width = width;
             Screen.height = height;
             fullScreen = fullscreen;
