@@ -11,7 +11,7 @@ public class LevelManager : MonoBehaviour
 		if (PlayerPrefs.GetInt ("CurrentLevel") == 0)
 						PlayerPrefs.SetInt ("CurrentLevel", 1);
 
-		Constants.starsPerLevel = MyPlayerPrefs.GetIntArray ("starsPerLevel", Constants.starsPerLevel);
+		Constants.starsPerLevel = MyPlayerPrefs.GetIntArray ("starsPerLevel", new int[30]);
 
 
 		if (PlayerPrefs.GetInt ("UnlockedLevels") > lockArray.Length - 1)

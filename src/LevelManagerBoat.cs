@@ -10,7 +10,7 @@ public class LevelManagerBoat : MonoBehaviour
         if (PlayerPrefs.GetInt("CurrentLevelBoat") == 0)
             PlayerPrefs.SetInt("CurrentLevelBoat", 1);
 
-        Constants.starsPerLevel = MyPlayerPrefs.GetIntArray("starsPerLevel", Constants.starsPerLevel);
+        Constants.starsPerLevel = MyPlayerPrefs.GetIntArray("starsPerLevelBoat", new int[30]);
 
 
         if (PlayerPrefs.GetInt("UnlockedLevelsBoat") > lockArray.Length - 1)

@@ -10,7 +10,7 @@ public class LevelManagerJungle : MonoBehaviour
         if (PlayerPrefs.GetInt("CurrentLevelJungle") == 0)
             PlayerPrefs.SetInt("CurrentLevelJungle", 1);
 
-        Constants.starsPerLevel = MyPlayerPrefs.GetIntArray("starsPerLevel", Constants.starsPerLevel);
+        Constants.starsPerLevel = MyPlayerPrefs.GetIntArray("starsPerLevelJungle", new int[30]);
 
 
         if (PlayerPrefs.GetInt("UnlockedLevelsJungle") > lockArray.Length - 1)

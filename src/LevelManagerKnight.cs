@@ -10,7 +10,7 @@ public class LevelManagerKnight : MonoBehaviour
         if (PlayerPrefs.GetInt("CurrentLevelKnight") == 0)
             PlayerPrefs.SetInt("CurrentLevelKnight", 1);
 
-        Constants.starsPerLevel = MyPlayerPrefs.GetIntArray("starsPerLevel", Constants.starsPerLevel);
+        Constants.starsPerLevel = MyPlayerPrefs.GetIntArray("starsPerLevelKnight", new int[30]);
 
 
         if (PlayerPrefs.GetInt("UnlockedLevelsKnight") > lockArray.Length - 1)

@@ -75,7 +75,7 @@ public class MyCarControl : MonoBehaviour
             }
             if (collider.gameObject.tag == "ParkingLot")
             {
-                if (!Constants.isParkingComplete)
+                if (!Constants.isParkingComplete && !Constants.isGameOver)
                 {
                     ParkingComplete();
                 }
@@ -97,7 +97,7 @@ public class MyCarControl : MonoBehaviour
                 Destroy(collider.gameObject);
                 GameObject.FindGameObjectWithTag("GameManager").SendMessage("SwapPlayer", 2);
             }
-            if (collider.gameObject.tag == "AnimTrigger")
+            if (collider.gameObject.tag == "AnimTrigger" && !Constants.isGameOver)
             {
                 if (Constants.scenetoload == 1)
                 {
@@ -154,7 +154,7 @@ public class MyCarControl : MonoBehaviour
     }
     /// <summary>
     /// Parenting to a platform makes the vehicle ride along with a moving platform. OnCollisionExit
-    /// clears the parent for any collider that ends contact, not only the platform.
+    /// clears the parent when the platform ends contact.
     /// </summary>
     void OnCollisionEnter(Collision collision)
     {
@@ -175,7 +175,8 @@ public class MyCarControl : MonoBehaviour
     }
     private void OnCollisionExit(Collision collision)
     {
-        transform.parent = null;
+        if (collision.gameObject.tag == "Plateform")
+            transform.parent = null;
     }
     private void OnCollisionStay(Collision hit)
     {

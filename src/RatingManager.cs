@@ -3,13 +3,14 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// On the clear or fail menu, this works out the star rating for the level just played and saves
-/// all stars to MyPlayerPrefs.
+/// the world's stars to MyPlayerPrefs.
 /// </summary>
 public class RatingManager : MonoBehaviour
 {
     public GameObject[] stars;
     float finishTimePercentage;
     int currentLevel;
+    string starsKey = "starsPerLevel";
     // Use this for initialization
     void Start()
     {
@@ -23,15 +24,18 @@ public class RatingManager : MonoBehaviour
         else if (Constants.scenetoload == 2)
         {
             currentLevel = PlayerPrefs.GetInt("CurrentLevelJungle", 0) - 1;
+            starsKey = "starsPerLevelJungle";
 
         }
         else if (Constants.scenetoload == 3)
         {
             currentLevel = PlayerPrefs.GetInt("CurrentLevelKnight", 0) - 1;
+            starsKey = "starsPerLevelKnight";
         }
         else if (Constants.scenetoload == 4)
         {
             currentLevel = PlayerPrefs.GetInt("CurrentLevelBoat", 0) - 1;
+            starsKey = "starsPerLevelBoat";
         }
         if (this.gameObject.name.Contains("LevelClearMenu"))
         {
@@ -79,10 +83,6 @@ public class RatingManager : MonoBehaviour
         }
         else
         {
-            // A failed run resets the saved stars for this level to 0, even if it was cleared
-            // before.
-            Constants.starsPerLevel[currentLevel] = 0;
-
             // Reason 0 hides the Accident banner and reason 1 hides TimeOut. Every failure in
             // MyCarControl sets 1.
             if (Constants.gameOverReason == 0)
@@ -95,7 +95,7 @@ public class RatingManager : MonoBehaviour
                 GameObject.FindGameObjectWithTag("TimeOut").SetActive(false);
             }
         }
-        MyPlayerPrefs.SaveIntArray("starsPerLevel", Constants.starsPerLevel);
+        MyPlayerPrefs.SaveIntArray(starsKey, Constants.starsPerLevel);
 
     }
 }

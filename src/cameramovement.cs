@@ -37,9 +37,8 @@ GameObject main;
 			float dist = (Time.time - startTime) /0.25f;
 			transform.position = Vector3.MoveTowards(transform.position,wayPoint[currentIndex].position, Time.deltaTime * dist);
 
-			// Looks from the target back toward the camera, so the camera faces away from the
-			// waypoint it moves to.
-			rot = Quaternion.LookRotation(transform.position - wayPoint[currentIndex].position);		
+			// Turns the camera toward the waypoint it moves to.
+			rot = Quaternion.LookRotation(wayPoint[currentIndex].position - transform.position);		
 			transform.rotation = Quaternion.Slerp(transform.rotation, rot, Time.deltaTime);
 
 			if(Vector3.Distance(transform.position,wayPoint[currentIndex].position)<1){

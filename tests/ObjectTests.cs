@@ -99,6 +99,7 @@ public class ObjectTests : GameTest
         Assert.False(main.activeSelf);
         Seconds(1);
         Assert.InRange(flythrough.transform.position.z, 0.5f, 9.5f);
+        Assert.Equal(0, flythrough.transform.eulerAngles.y, 1);
         Seconds(10);
         Assert.True(main.activeSelf);
         Assert.False(flythrough.activeSelf);
