@@ -978,7 +978,7 @@ public class GameManager : MonoBehaviour
     ////Load mycar gameover popup menu.
     private void MyCarGameOver()
     {
-        ((GameObject)GameObject.FindGameObjectWithTag("Player")).GetComponent<MyCarControl>().GameOver();
+        GameObject.FindGameObjectWithTag("Player").GetComponent<MyCarControl>().GameOver();
     }
 
     #endregion

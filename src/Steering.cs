@@ -168,7 +168,7 @@ void OnGUI()
 		{	
 			
 			
-			Vector2 touchPosition = (Vector2)Input.mousePosition;
+			Vector2 touchPosition = Input.mousePosition;
 			
 			float deltaAngle = Vector2.Angle(Vector2.up, touchPosition - wheelCenter);
 			

@@ -31,7 +31,7 @@ public class Timer : MonoBehaviour {
 				} else if (Constants.scenetoload == 4) {
 						currentLevelTime = Constants.timePerLevel [PlayerPrefs.GetInt ("CurrentLevelBoat", 0) - 1];
 				}
-		timerText = timerLabel.GetComponent<UILabel> () as UILabel;
+		timerText = timerLabel.GetComponent<UILabel> ();
 	}
 	
 	void FixedUpdate(){
