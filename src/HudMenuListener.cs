@@ -31,8 +31,7 @@ private static Dictionary<string, int> ml;
 
             case "CameraButton":
             {
-                GameObject CameraO =  GameObject.FindGameObjectWithTag("MainCamera");
-                CameraO.gameObject.SendMessage("ChangeCamera");
+                GameObject.FindGameObjectWithTag("MainCamera").SendMessage("ChangeCamera");
             }
             break;
 
@@ -46,6 +45,6 @@ private static Dictionary<string, int> ml;
 
         Constants.isGamePause = true;
         Time.timeScale = 0;
-        GameObject pumo = Instantiate(Resources.Load("Menu/PauseMenu")) as GameObject;
+        Instantiate(Resources.Load("Menu/PauseMenu"));
     }
 }

@@ -45,10 +45,9 @@ public class SubMenuListener : MonoBehaviour {
 			Destroy(GameObject.FindGameObjectWithTag("PauseMenu").gameObject);
 			GameObject.FindGameObjectWithTag("GameManager").gameObject.SendMessage("ShowEveryThing");
 				Resources.UnloadUnusedAssets();
-			InvectorJoystick Invector = FindObjectOfType<InvectorJoystick>();
 				// The joystick's virtual axes are built again after resuming, and at least one
 				// InvectorJoystick must be in the scene.
-				Invector.CreateVirtualAxes();
+				FindObjectOfType<InvectorJoystick>().CreateVirtualAxes();
 			break;
 
 		case "RestartButton":
