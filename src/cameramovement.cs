@@ -34,8 +34,8 @@ GameObject main;
 
 		if (isAnimate) {
 			// Speed grows with time since start, 4 units a second for each second passed.
-			float dist = (Time.time - startTime) /0.25f;
-			transform.position = Vector3.MoveTowards(transform.position,wayPoint[currentIndex].position, Time.deltaTime * dist);
+			float speed = (Time.time - startTime) /0.25f;
+			transform.position = Vector3.MoveTowards(transform.position,wayPoint[currentIndex].position, Time.deltaTime * speed);
 
 			// Turns the camera toward the waypoint it moves to.
 			rot = Quaternion.LookRotation(wayPoint[currentIndex].position - transform.position);		
