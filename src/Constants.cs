@@ -21,7 +21,7 @@ public class Constants
     public static int[] startingPlayerPerLevel = new int[20];
 
     //Level status.
-    public static float GameStartTime;
+    public static float GameTimeLeft;
     public static int gameOverReason;
     public static bool isGameOver;
     public static bool isGamePause;

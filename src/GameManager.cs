@@ -67,7 +67,7 @@ public class GameManager : MonoBehaviour
         // gear rather than neutral.
         Constants.gearInput = 1;
         Constants.accelInput = 0;
-        Constants.GameStartTime = 0;
+        Constants.GameTimeLeft = 0;
         // This array is rebuilt on each session so any change made during play is discarded.
         Constants.healthStatus = new int[4] { 3, 4, 6, 7 };
 

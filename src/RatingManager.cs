@@ -39,17 +39,16 @@ public class RatingManager : MonoBehaviour
         }
         if (this.gameObject.name.Contains("LevelClearMenu"))
         {
-            // The ratio is GameStartTime over the level's time limit, times 100. For example, 45
-            // of 60 gives 75, which is 3 stars. Higher values earn more stars, so GameStartTime
-            // acts as the time remaining.
+            // The ratio is GameTimeLeft over the level's time limit, times 100. For example, 45
+            // of 60 gives 75, which is 3 stars. More time left earns more stars.
             if (Constants.scenetoload == 1)
-                finishTimePercentage = (Constants.GameStartTime / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevel", 0) - 1]) * 100;
+                finishTimePercentage = (Constants.GameTimeLeft / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevel", 0) - 1]) * 100;
             else if (Constants.scenetoload == 2)
-                finishTimePercentage = (Constants.GameStartTime / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevelJungle", 0) - 1]) * 100;
+                finishTimePercentage = (Constants.GameTimeLeft / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevelJungle", 0) - 1]) * 100;
             else if (Constants.scenetoload == 3)
-                finishTimePercentage = (Constants.GameStartTime / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevelKnight", 0) - 1]) * 100;
+                finishTimePercentage = (Constants.GameTimeLeft / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevelKnight", 0) - 1]) * 100;
             else if (Constants.scenetoload == 4)
-                finishTimePercentage = (Constants.GameStartTime / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevelBoat", 0) - 1]) * 100;
+                finishTimePercentage = (Constants.GameTimeLeft / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevelBoat", 0) - 1]) * 100;
 
 
             if (finishTimePercentage > 60)

@@ -44,7 +44,7 @@ public class Timer : MonoBehaviour {
 			CountDown ();
 			// When under one second is left, the player gets GameOver, the display shows zero and
 			// isTimeUp stops any further countdown.
-			if (Constants.GameStartTime < 1) {
+			if (Constants.GameTimeLeft < 1) {
 				GameObject.FindGameObjectWithTag ("Player").gameObject.SendMessage ("GameOver");
 				string time = string.Format ("{0:00}:{1:00}:{2:00}", 0, 0, 0);
 				timerLabel.GetComponent<UILabel> ().text = time;
@@ -58,14 +58,14 @@ public class Timer : MonoBehaviour {
 	void CountDown(){
 				// The value is the absolute gap between time since load and the limit, so once
 				// time passes the limit it would count back up.
-				Constants.GameStartTime = (Mathf.Abs (Time.timeSinceLevelLoad - currentLevelTime));
+				Constants.GameTimeLeft = (Mathf.Abs (Time.timeSinceLevelLoad - currentLevelTime));
 		
-				minutes = Mathf.FloorToInt (Constants.GameStartTime / 60);
-				seconds = Mathf.FloorToInt (Constants.GameStartTime % 60);
+				minutes = Mathf.FloorToInt (Constants.GameTimeLeft / 60);
+				seconds = Mathf.FloorToInt (Constants.GameTimeLeft % 60);
 				// Shows hundredths: 75.456 seconds shows as 01:15:45.
-				fraction = Mathf.FloorToInt (Constants.GameStartTime*100 % 100);
+				fraction = Mathf.FloorToInt (Constants.GameTimeLeft*100 % 100);
 				
 				timerText.text = string.Format ("{0:00}:{1:00}:{2:00}", minutes, seconds, fraction);
-				timerBar.fillAmount =(Constants.GameStartTime/ currentLevelTime);
+				timerBar.fillAmount =(Constants.GameTimeLeft/ currentLevelTime);
 		}
 }
